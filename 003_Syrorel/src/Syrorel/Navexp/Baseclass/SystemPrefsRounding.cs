@@ -1,6 +1,4 @@
 using System.Security.Cryptography.X509Certificates;
-using Telrerex.Baseclass;
-using Syrorel.Navexp.Helpers;
 
 namespace Syrorel.Navexp.Baseclass
 {

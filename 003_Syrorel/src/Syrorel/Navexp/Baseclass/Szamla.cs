@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Syrorel.Navexp.Helpers;
 using System.Xml;
 using System.Xml.Serialization;
 using System.Security.Cryptography.X509Certificates;
-using Telrerex.Baseclass;
 
 namespace Syrorel.Navexp.Baseclass
 {
