@@ -389,7 +389,7 @@ namespace navonline.Managers
             // The two arrays are matched by position and must stay the same length and order; for
             // example "kg" maps to KILOGRAM.
             string[] megysegEnum = { "PIECE", "KILOGRAM", "TON", "KWH", "DAY", "HOUR", "MINUTE", "MONTH", "LITER", "KILOMETER", "CUBIC_METER", "METER", "LINEAR_METER", "CARTON", "PACK", "OWN" };
-            string[] megysegek = { "db", "kg", "t", "KWH", "nap", "óra", "perc", "hónap", "l", "KILOMETER", "CUBIC_METER", "m", "LINEAR_METER", "csomag", "doboz", "OWN" };
+            string[] megysegek = { "db", "kg", "t", "KWH", "nap", "óra", "perc", "hónap", "l", "KILOMETER", "CUBIC_METER", "m", "LINEAR_METER", "doboz", "csomag", "OWN" };
             string retval = "OWN";
 
             // Matching is case-sensitive after trimming; unknown units fall back to OWN, and the
