@@ -8,7 +8,7 @@ namespace Syrorel.Navexp.DataModel
 	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.SystemPrefs")]
 	public class SystemPref
 	{
-		[global::System.Data.Linq.Mapping.ColumnAttribute(DbType="Char(20) NOT NULL", CanBeNull=false, IsPrimaryKey=true)]
+		[global::System.Data.Linq.Mapping.ColumnAttribute(DbType="Char(32) NOT NULL", CanBeNull=false, IsPrimaryKey=true)]
 		public string code { get; set; }
 		
 		[global::System.Data.Linq.Mapping.ColumnAttribute(DbType="NVarChar(254)")]
