@@ -60,6 +60,16 @@ namespace Syrorel.Navexp.Dataprovider
         }
 
         /// <summary>
+        /// The values of the given codes, in their order, from one read of the table; every code
+        /// must exist.
+        /// </summary>
+        public static string[] GetPrefValues(params string[] codes)
+        {
+            var all = GetAllPrefLista();
+            return codes.Select(c => all.FirstOrDefault(p => p.code == c).ertek).ToArray();
+        }
+
+        /// <summary>
         /// Loads every preference row once and trims each code, so the lookups by exact code still
         /// match keys stored with trailing spaces.
         /// </summary>
