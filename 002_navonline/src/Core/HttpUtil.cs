@@ -47,11 +47,9 @@ namespace navonline.core.Http
                 case NAV_APIType.QUERY_TAXPAYER: operation = "queryTaxpayer"; break;
             }
 
-            ServicePointManager.SecurityProtocol |= SecurityProtocolType.Tls12;
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(BaseAddress + operation);
             request.Method = "POST";
             request.ContentType = "application/xml";
-            request.Accept = "application/xml";
             byte[] body = Encoding.UTF8.GetBytes(xdoc.Declaration + xdoc.ToString(SaveOptions.DisableFormatting));
             using (Stream rs = request.GetRequestStream())
             {
