@@ -27,6 +27,22 @@ namespace tests
         }
 
         [Fact]
+        public void ExchangeTokenWithTheStoredApiUser()
+        {
+            var token = NavSyrorelManager.GetExchangetoken();
+            Assert.False(token.ErrorResponse.IsAnyError);
+            Assert.False(string.IsNullOrEmpty(token.ExchToken));
+        }
+
+        [Fact]
+        public void NumberAndDiagnosticsNeedNoServer()
+        {
+            var host = new VFPMainManager { InvoiceNumber = 10 };
+            Assert.Equal(16, host.getszam(3));
+            Assert.Equal(new[] { "proba1", "proba2" }, host.CreateDiagnostics().hibak);
+        }
+
+        [Fact]
         public void TaxpayerInfoUsesTheFirstEightDigits()
         {
             var tp = new VFPMainManager().GetTaxpayerInfo("12345678-2-42");

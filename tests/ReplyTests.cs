@@ -90,5 +90,27 @@ namespace tests
             Assert.False(ci.TrustedConnection);
             Assert.StartsWith("Data Source=" + ci.Server + ";Initial Catalog=szamlamester;", ci.ConnectionString);
         }
+
+        [Fact]
+        public void ConnectionComesFromTheRegistryWithoutIni()
+        {
+            var key = @"HKEY_CURRENT_USER\Software\Briberen\Szamlamester";
+            var here = Environment.CurrentDirectory;
+            Microsoft.Win32.Registry.SetValue(key, "ConnectString", "server=db.example,1433;database=konyv;Trusted_Connection=yes");
+            Environment.CurrentDirectory = System.IO.Path.GetTempPath();
+            try
+            {
+                var ci = FoxproCompatiblity.ConvertFromOldConnectionString();
+                Assert.Equal("db.example,1433", ci.Server);
+                Assert.Equal("konyv", ci.Database);
+                Assert.True(ci.TrustedConnection);
+                Assert.Equal("Nincs ini.", ci.Info);
+            }
+            finally
+            {
+                Environment.CurrentDirectory = here;
+                Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(@"Software\Briberen\Szamlamester");
+            }
+        }
     }
 }
