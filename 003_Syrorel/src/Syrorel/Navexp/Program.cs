@@ -20,14 +20,14 @@ namespace Syrorel.Navexp
             var args = argv.Where(a => !a.StartsWith("/appname:")).ToList();
             if (args.Count >= 4 && args[0] == "export")
             {
+                int n = args.IndexOf("numbers");
                 var filter = new screen_filter
                 {
-                    DateFilterActiv = !args.Contains("numbers"),
+                    DateFilterActiv = n < 0,
                     StartDate = DateTime.Parse(args[2]),
                     EndDate = DateTime.Parse(args[3]),
                     PartnerCheck = args.Contains("check")
                 };
-                int n = args.IndexOf("numbers");
                 if (n > 0)
                 {
                     filter.StartSzlaSzam = args[n + 1] == "-" ? null : args[n + 1];
