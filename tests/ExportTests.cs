@@ -39,6 +39,7 @@ namespace tests
             Assert.Equal(25198.50m, N(vegosszeg, "afaertekossz"));
             Assert.Equal(133168.50m, N(vegosszeg, "bruttoarossz"));
             Assert.Equal("HUF", szamla.Element(ns + "nem_kotelezo").Element(ns + "penznem").Value);
+            Assert.Equal(new[] { "fiz_hatarido", "penznem" }, szamla.Element(ns + "nem_kotelezo").Elements().Select(e => e.Name.LocalName));
         }
 
         [Fact]

@@ -373,6 +373,10 @@ namespace Syrorel.Navexp.Exporter
         static XmlNode CreateNemKotelezoResz(XmlDocument doc, ExportViewModel evm, Szamla szla)
         {
             XmlNode NemKotelezo = doc.CreateElement("nem_kotelezo");
+            XmlElement ftdatum = doc.CreateElement("fiz_hatarido");
+            ftdatum.InnerText = szla.Bizfej.fizhat.ToXML();
+            NemKotelezo.AppendChild(ftdatum);
+
             XmlElement felsorolas = doc.CreateElement("penznem");
             // The currency element appears only when a currency is set; a null currency would
             // throw here.
@@ -381,10 +385,6 @@ namespace Syrorel.Navexp.Exporter
                 felsorolas.InnerText = evm.KibocsatoInfo.penznem.Trim();
                 NemKotelezo.AppendChild(felsorolas);
             }
-
-            XmlElement ftdatum = doc.CreateElement("fiz_hatarido");
-            ftdatum.InnerText = szla.Bizfej.fizhat.ToXML();
-            NemKotelezo.AppendChild(ftdatum);
 
             return NemKotelezo;
         }
