@@ -29,6 +29,8 @@ namespace tests
             Assert.Equal("INVALID_USER", err.Result.errorCode);
             Assert.Equal("Hibás felhasználó", err.Result.message);
             Assert.Equal("SCHEMA_VIOLATION", Assert.Single(err.TechnicalValidationMessages).validationErrorCode);
+            var partial = ResultProcessor.CheckError(xml.Replace("<validationErrorCode>SCHEMA_VIOLATION</validationErrorCode>", ""));
+            Assert.Equal("Séma", Assert.Single(partial.TechnicalValidationMessages).message);
 
             var ok = ResultProcessor.CheckError(string.Format(Api, "QueryTaxpayerResponse", "<common:result><common:funcCode>OK</common:funcCode></common:result>"));
             Assert.False(ok.IsAnyError);
@@ -45,6 +47,8 @@ namespace tests
             Assert.Equal("ABORTED", st.invoiceStatus);
             Assert.Equal("tech", Assert.Single(st.TechnicalValidationMessages).message);
             Assert.Equal(new[] { "B1", "B2" }, st.BusinessValidationMessages.ConvertAll(m => m.validationErrorCode));
+            var partial = ResultProcessor.getResultInvoiceStatus(xml.Replace("<message>tech</message>", ""));
+            Assert.Equal("T1", Assert.Single(partial.TechnicalValidationMessages).validationErrorCode);
             Assert.Null(ResultProcessor.getResultInvoiceStatus("").invoiceStatus);
         }
 

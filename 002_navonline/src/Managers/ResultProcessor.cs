@@ -41,11 +41,9 @@ namespace navonline.Managers
                     var vres = mex.Descendants().FirstOrDefault(p => p.Name == "validationResultCode");
                     var verr = mex.Descendants().FirstOrDefault(p => p.Name == "validationErrorCode");
 
-                    // Unlike the business messages below, a missing child here throws a
-                    // NullReferenceException.
-                    xmes.message = mestext.Value;
-                    xmes.validationErrorCode = verr.Value;
-                    xmes.validationResultCode = vres.Value;
+                    xmes.message = mestext?.Value;
+                    xmes.validationErrorCode = verr?.Value;
+                    xmes.validationResultCode = vres?.Value;
                     result.TechnicalValidationMessages.Add(xmes);
                 }
             }
@@ -154,9 +152,9 @@ namespace navonline.Managers
                         var vres = mex.Descendants().FirstOrDefault(p => p.Name == "validationResultCode");
                         var verr = mex.Descendants().FirstOrDefault(p => p.Name == "validationErrorCode");
 
-                        xmes.message = mestext.Value;
-                        xmes.validationErrorCode = verr.Value;
-                        xmes.validationResultCode = vres.Value;
+                        xmes.message = mestext?.Value;
+                        xmes.validationErrorCode = verr?.Value;
+                        xmes.validationResultCode = vres?.Value;
                         response.TechnicalValidationMessages.Add(xmes);
                     }
                 } 
