@@ -40,6 +40,10 @@ namespace tests
             Assert.Equal(133168.50m, N(vegosszeg, "bruttoarossz"));
             Assert.Equal("HUF", szamla.Element(ns + "nem_kotelezo").Element(ns + "penznem").Value);
             Assert.Equal(new[] { "fiz_hatarido", "penznem" }, szamla.Element(ns + "nem_kotelezo").Elements().Select(e => e.Name.LocalName));
+
+            var tetel = new bizonylat_tetel(1, "Toll", 1, 3, 33.33m, "db", 27, 0, 0, 0);
+            Assert.Equal(27.00m, tetel.afatartalom);
+            Assert.Equal(126.99m, tetel.bruttoertek);
         }
 
         [Fact]

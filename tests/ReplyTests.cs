@@ -116,5 +116,26 @@ namespace tests
                 Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(@"Software\Briberen\Szamlamester");
             }
         }
+
+        [Fact]
+        public void ConnectionFallsBackToTheFilterKeyWhenTheAppKeyHasNoValue()
+        {
+            var here = Environment.CurrentDirectory;
+            Microsoft.Win32.Registry.SetValue(@"HKEY_CURRENT_USER\Software\Briberen\Szamlamester", "Egyeb", "x");
+            Microsoft.Win32.Registry.SetValue(@"HKEY_CURRENT_USER\Software\Briberen\Filter", "ConnectString", "Server=db2.example;Database=szuro;UID=olvaso;PWD=titok");
+            Environment.CurrentDirectory = System.IO.Path.GetTempPath();
+            try
+            {
+                var ci = FoxproCompatiblity.ConvertFromOldConnectionString();
+                Assert.Equal("db2.example", ci.Server);
+                Assert.Equal("szuro", ci.Database);
+                Assert.Equal("olvaso", ci.User);
+            }
+            finally
+            {
+                Environment.CurrentDirectory = here;
+                Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(@"Software\Briberen");
+            }
+        }
     }
 }

@@ -50,14 +50,12 @@ namespace Briberen
 
 			if (val == null)
 			{
-				// Registry.GetValue returns the empty default when the key exists without the
-				// value, and null only when the key is missing, so an empty string never reaches
-				// the next fallback.
-				val = Registry.GetValue("HKEY_CURRENT_USER\\Software\\Briberen\\" + appName, "ConnectString", "");
+				// A null default makes a key without the value fall through like a missing key.
+				val = Registry.GetValue("HKEY_CURRENT_USER\\Software\\Briberen\\" + appName, "ConnectString", null);
 			}
 			if (val == null)
 			{
-				val = Registry.GetValue("HKEY_CURRENT_USER\\Software\\Briberen\\Filter", "ConnectString", "");
+				val = Registry.GetValue("HKEY_CURRENT_USER\\Software\\Briberen\\Filter", "ConnectString", null);
 			}
 			if (val == null)
 			{
@@ -69,10 +67,10 @@ namespace Briberen
 			// Parts are matched by substring, not by key, so the first part containing "server"
 			// wins and its first seven characters are dropped whatever they are.
 			string[] parts = value.Split(Convert.ToChar(";"));
-			// First throws when no part contains "server" or "database"; the match is
-			// case-sensitive here, unlike the uid and pwd lookups.
-			connectionInfo.Server = parts.First(x => x.Contains("server")).Substring("server=".Length);
-			connectionInfo.Database = parts.First(x => x.Contains("database")).Substring("database=".Length);
+			// First throws when no part contains "server" or "database"; like the uid and pwd
+			// lookups, the match ignores case.
+			connectionInfo.Server = parts.First(x => x.ToLower().Contains("server")).Substring("server=".Length);
+			connectionInfo.Database = parts.First(x => x.ToLower().Contains("database")).Substring("database=".Length);
 			if (parts.FirstOrDefault(x => x.ToLower().Contains("trusted_connection")) != null)
 			{
 				connectionInfo.TrustedConnection = true;

@@ -39,10 +39,10 @@ namespace Syrorel.Navexp {
             afakulcs = akulcs;
             // The passed net, VAT and gross values are ignored; all three are recomputed here.
             nettoertek = egysegar * mennyiseg;
-            // Only VAT is rounded. With 3 × 33.33 at 27%, VAT is 26.9973 and rounds to 27.00 at
-            // two decimals, while gross stays 126.9873.
-            afatartalom = System.Math.Round(egysegar*mennyiseg*akulcs/100, RoundingInfo.KerekitesAFA);
-            bruttoertek = egysegar * mennyiseg * (1 + akulcs / 100);
+            // Only VAT is rounded, half away from zero. With 3 × 33.33 at 27%, VAT is 26.9973 and
+            // rounds to 27.00 at two decimals, so gross is 99.99 + 27.00 = 126.99.
+            afatartalom = System.Math.Round(egysegar*mennyiseg*akulcs/100, RoundingInfo.KerekitesAFA, System.MidpointRounding.AwayFromZero);
+            bruttoertek = nettoertek + afatartalom;
         }
     }
 }
