@@ -109,24 +109,11 @@ namespace tests
                 Assert.Equal("konyv", ci.Database);
                 Assert.True(ci.TrustedConnection);
                 Assert.Equal("Nincs ini.", ci.Info);
-            }
-            finally
-            {
-                Environment.CurrentDirectory = here;
-                Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(@"Software\Briberen\Szamlamester");
-            }
-        }
 
-        [Fact]
-        public void ConnectionFallsBackToTheFilterKeyWhenTheAppKeyHasNoValue()
-        {
-            var here = Environment.CurrentDirectory;
-            Microsoft.Win32.Registry.SetValue(@"HKEY_CURRENT_USER\Software\Briberen\Szamlamester", "Egyeb", "x");
-            Microsoft.Win32.Registry.SetValue(@"HKEY_CURRENT_USER\Software\Briberen\Filter", "ConnectString", "Server=db2.example;Database=szuro;UID=olvaso;PWD=titok");
-            Environment.CurrentDirectory = System.IO.Path.GetTempPath();
-            try
-            {
-                var ci = FoxproCompatiblity.ConvertFromOldConnectionString();
+                // The app key without the value falls back to the Filter key; keys match in any case.
+                Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"Software\Briberen\Szamlamester", true).DeleteValue("ConnectString");
+                Microsoft.Win32.Registry.SetValue(@"HKEY_CURRENT_USER\Software\Briberen\Filter", "ConnectString", "Server=db2.example;Database=szuro;UID=olvaso;PWD=titok");
+                ci = FoxproCompatiblity.ConvertFromOldConnectionString();
                 Assert.Equal("db2.example", ci.Server);
                 Assert.Equal("szuro", ci.Database);
                 Assert.Equal("olvaso", ci.User);
