@@ -109,7 +109,7 @@ namespace tests
             var op = XMLInvoiceUtil.createInvoiceXML(sz, out hash);
             var data = op.Descendants("invoiceData").First().Value;
             Assert.Equal("MODIFY", op.Descendants("invoiceOperation").Last().Value);
-            Assert.Equal(SHA3Util.calcsha3_256("MODIFY" + data), hash);
+            Assert.Equal(SHA3Util.calcsha3_512("MODIFY" + data), hash);
         }
     }
 }

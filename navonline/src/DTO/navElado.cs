@@ -16,9 +16,9 @@ namespace navonline.DTO
         public string TaxPayerID { get { return Adoszam.Substring(0, 8); } }
         public string VatCode { get { return Adoszam.Substring(9, 1); } }
         /// <summary>
-        /// Despite the name this returns the county part of the tax number, positions 11 and 12.
+        /// The county part of the tax number, positions 11 and 12.
         /// </summary>
-        public string CountryCode { get { return Adoszam.Substring(11, 2); } }
+        public string CountyCode { get { return Adoszam.Substring(11, 2); } }
 
     }
 }

@@ -105,19 +105,18 @@ namespace navonline.Managers
             {
                 if (ex.Name.Namespace == "")
                 {
-                    ex.Name = (XNamespace)nsApi + ex.Name.LocalName;
+                    ex.Name = nsApi + ex.Name.LocalName;
                 }
             }
 
             xdoc.Save(Utils.xmlpath + HttpUtil.GetTimeStamp("yyyy_MM_dd_HH_mm_ss_ffff") + "_request.xml");
             var resultstr = HttpUtil.makethehttpcall(xdoc, NAV_APIType.XML_TOKEN_EXCHANGE);
-            var GeneralErrorResponse = ResultProcessor.CheckError(resultstr);
+            var generalErrorResponse = ResultProcessor.CheckError(resultstr);
             // Throws if the reply is not XML, since CheckError and this parser both parse it; an
-            // unparseable token also throws in DecodeExchangeKey.
+            // unparseable token also throws in DecodeExchangeToken.
             exchangeToken = ResultProcessor.getResultExchangetoken(resultstr, xmlexchangekey);
 
-            ExchangeTokenResult res = new ExchangeTokenResult(this.exchangeToken, GeneralErrorResponse);
-            return res;
+            return new ExchangeTokenResult(this.exchangeToken, generalErrorResponse);
         }
 
         public SendInvoiceResult SendInvoice(navSzamla szamla)
@@ -149,7 +148,7 @@ namespace navonline.Managers
             {
                 if (ex.Name.Namespace == "")
                 {
-                    ex.Name = (XNamespace)nsApi + ex.Name.LocalName;
+                    ex.Name = nsApi + ex.Name.LocalName;
                 }
             }
 
@@ -183,7 +182,7 @@ namespace navonline.Managers
             {
                 if (ex.Name.Namespace == "")
                 {
-                    ex.Name = (XNamespace)nsApi + ex.Name.LocalName;
+                    ex.Name = nsApi + ex.Name.LocalName;
                 }
             }
 
@@ -191,9 +190,7 @@ namespace navonline.Managers
             var resultstr = HttpUtil.makethehttpcall(xdoc, NAV_APIType.INVOICE_DATA);
             // Returns only the transaction id from the reply, or an empty string when it has none;
             // error replies are not checked here.
-            var transactionId = ResultProcessor.getTransactionIdFromInvoiceDataResponse(resultstr);
-
-            return transactionId;
+            return ResultProcessor.getTransactionIdFromInvoiceDataResponse(resultstr);
         }
 
         public QueryTaxpayerResponse QueryTaxpayer(string adoszam)
@@ -215,15 +212,13 @@ namespace navonline.Managers
             {
                 if (ex.Name.Namespace == "")
                 {
-                    ex.Name = (XNamespace)nsApi + ex.Name.LocalName;
+                    ex.Name = nsApi + ex.Name.LocalName;
                 }
             }
 
             xdoc.Save(Utils.xmlpath + HttpUtil.GetTimeStamp("yyyy_MM_dd_HH_mm_ss_ffff") + "_request.xml");
             var resultstr = HttpUtil.makethehttpcall(xdoc, NAV_APIType.QUERY_TAXPAYER);
-            var QueryTaxpayerResponse = ResultProcessor.getResultTaxpayer(resultstr);
-
-            return QueryTaxpayerResponse;
+            return ResultProcessor.getResultTaxpayer(resultstr);
         }
 
         #region közös methodok
@@ -231,19 +226,19 @@ namespace navonline.Managers
         private SendInvoiceResult SendXmlInvoice(navSzamla szamla)
         {
             Random nr = new Random();
-            string invcrc32 = "";
+            string invoiceHash = "";
 
             reqID = nr.Next(1000000, 100000000).ToString();
             DateTime most = DateTime.Now;
 
-            // The invoice builder supplies the checksum through invcrc32, and it must be set
+            // The invoice builder supplies the hash through invoiceHash, and it must be set
             // before createuser so it enters the request signature.
-            var invoiceelement = XMLInvoiceUtil.createInvoiceXML(szamla, out invcrc32);
+            var invoiceelement = XMLInvoiceUtil.createInvoiceXML(szamla, out invoiceHash);
 
             XDocument xdoc = new XDocument(
                 new XElement(nsApi + "ManageInvoiceRequest",
                                XMLUtil.createheader(most, reqID),
-                               createuser(most, invcrc32),
+                               createuser(most, invoiceHash),
                                XMLUtil.createsoftware(),
                                new XElement("exchangeToken", exchangeToken),
                                invoiceelement
@@ -254,7 +249,7 @@ namespace navonline.Managers
             {
                 if (ex.Name.Namespace == "")
                 {
-                    ex.Name = (XNamespace)nsApi + ex.Name.LocalName;
+                    ex.Name = nsApi + ex.Name.LocalName;
                 }
             }
 
@@ -271,50 +266,46 @@ namespace navonline.Managers
         }
 
         /// <summary>
-        /// invcrc32 is empty for every request except an invoice submission.
+        /// invoiceHash is empty for every request except an invoice submission.
         /// </summary>
-        private XElement createuser(DateTime most, string invcrc32) {
+        private XElement createuser(DateTime most, string invoiceHash) {
 
-            string passwordcrc=null;
+            string passwordhash = "";
 
             using (SHA512 sha512Hash = new SHA512Managed())
             {
                 // The password is hashed as ASCII, so non-ASCII characters become '?' before
                 // hashing; a null password throws.
                 byte[] bytes = sha512Hash.ComputeHash(Encoding.ASCII.GetBytes(password));
-                string hashedpwd = "";
                 foreach (var xByte in bytes)
                 {
-                    hashedpwd += String.Format("{0:x2}", xByte);
+                    passwordhash += String.Format("{0:x2}", xByte);
                 }
-                passwordcrc = hashedpwd;
             }
 
             // The lowercase hex is upper-cased here, giving 128 uppercase hex characters.
-            XElement passwordhashelement = new XElement(NavMainManager.nsCommon + "passwordHash", passwordcrc.ToUpper());
+            XElement passwordhashelement = new XElement(NavMainManager.nsCommon + "passwordHash", passwordhash.ToUpper());
             passwordhashelement.Add(new XAttribute("cryptoType", "SHA-512"));
 
 
             // Signature depends on reqID and the same timestamp as the header, so both must be set
             // before this runs.
-            XElement requestsignatureelement = new XElement(NavMainManager.nsCommon + "requestSignature", calcrequestsignature(most, invcrc32));
+            XElement requestsignatureelement = new XElement(NavMainManager.nsCommon + "requestSignature", calcrequestsignature(most, invoiceHash));
             requestsignatureelement.Add(new XAttribute("cryptoType", "SHA3-512"));
 
-            var xe = new XElement(NavMainManager.nsCommon + "user",
+            return new XElement(NavMainManager.nsCommon + "user",
                     new XElement(NavMainManager.nsCommon + "login", userid),
                     passwordhashelement,
                     new XElement(NavMainManager.nsCommon + "taxNumber", this.taxnumber),
                     requestsignatureelement);
-            return xe;
         }
 
-        private string calcrequestsignature(DateTime most, string invcrc32)
+        private string calcrequestsignature(DateTime most, string invoiceHash)
         {
             // Local time, formatted e.g. 2024-03-05 14:07:09 as "20240305140709".
             string dstr = most.ToString("yyyyMMddHHmmss");
-            string calcsigstr = (reqID + dstr + xmlkey + invcrc32);
-            // Despite the method name this is SHA3-512, matching the cryptoType attribute above.
-            return SHA3Util.calcsha3_256(calcsigstr);
+            string calcsigstr = (reqID + dstr + xmlkey + invoiceHash);
+            return SHA3Util.calcsha3_512(calcsigstr);
         }
 
         #endregion

@@ -81,21 +81,20 @@ namespace navonline.Managers
             return "";
         }
 
-        public static string DecodeExchangeKey(string exchkey, string xmlexchangekey)
+        public static string DecodeExchangeToken(string exchtoken, string xmlexchangekey)
         {
             
                 // The key is the ASCII bytes of the exchange key, so it must be 16, 24 or 32
                 // characters. ECB uses no IV, so the generated IV passed below has no effect.
                 using (AesCryptoServiceProvider service = new AesCryptoServiceProvider() { Key = System.Text.Encoding.ASCII.GetBytes(xmlexchangekey), BlockSize = 128, Mode = CipherMode.ECB, Padding = PaddingMode.PKCS7 })
                 {
-                    byte[] encryptedPasswordInBytes = Convert.FromBase64String(exchkey);
+                    byte[] encryptedTokenBytes = Convert.FromBase64String(exchtoken);
 
 
                     var decryptor = service.CreateDecryptor(service.Key, service.IV);
-                    byte[] resultArray = decryptor.TransformFinalBlock(encryptedPasswordInBytes, 0, encryptedPasswordInBytes.Length);
+                    byte[] resultArray = decryptor.TransformFinalBlock(encryptedTokenBytes, 0, encryptedTokenBytes.Length);
 
-                    string decrypted = Encoding.ASCII.GetString(resultArray);
-                    return decrypted;
+                    return Encoding.ASCII.GetString(resultArray);
                 }
 
         }
@@ -113,7 +112,7 @@ namespace navonline.Managers
             var resultelem = doc.Descendants().FirstOrDefault(p => p.Name == "encodedExchangeToken");
             if (resultelem != null)
             {
-                exchtoken = DecodeExchangeKey(resultelem.Value, xmlexchangekey);
+                exchtoken = DecodeExchangeToken(resultelem.Value, xmlexchangekey);
             }
 
             Utils.Logger("Exchange token:" + (string.IsNullOrEmpty(exchtoken) ? "none" : "received"), Utils.loggerpath, false);

@@ -6,7 +6,7 @@ namespace navonline.Managers
 {
     public class SHA3Util
     {
-        public static string calcsha3_256(string stringinput)
+        public static string calcsha3_512(string stringinput)
         {
             // Sha3Digest(512) gives a 64-byte digest, producing 128 uppercase hex characters after
             // the dashes are removed.
@@ -15,9 +15,7 @@ namespace navonline.Managers
             digest.BlockUpdate(calcsigbytes, 0, calcsigbytes.Length);
             var mdOut = new byte[digest.GetDigestSize()];
             digest.DoFinal(mdOut, 0);
-            var requestsignature = BitConverter.ToString(mdOut);
-            requestsignature = requestsignature.Replace("-", "").ToUpperInvariant();
-            return requestsignature;
+            return BitConverter.ToString(mdOut).Replace("-", "").ToUpperInvariant();
         }
     }
 }

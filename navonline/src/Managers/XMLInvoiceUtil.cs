@@ -65,14 +65,13 @@ namespace navonline.Managers
                         where p.Afa >= 0
                         select p.Afa).Distinct();
 
-            decimal bruttoOssz = 0;
+            decimal nettoOssz = 0;
             decimal afaOssz = 0;
 
             foreach (var afa in afak)
             {
                 decimal net = 0;
-                decimal gross = 0;
-                decimal afarate = 0;
+                decimal vat = 0;
 
                 foreach (var tetel in szamla.Tetelek)
                 {
@@ -84,13 +83,13 @@ namespace navonline.Managers
                         net += tetel.Egysegar * tetel.Mennyiseg;
                         // With Afa 27 and net 100.00, this adds 27.00; integer Afa times decimal
                         // stays decimal, so no floating-point error enters the VAT sum.
-                        afarate += (tetel.Egysegar * tetel.Mennyiseg) * tetel.Afa / 100;
+                        vat += (tetel.Egysegar * tetel.Mennyiseg) * tetel.Afa / 100;
                     }
                 }
                 // Rounding is away from zero at two decimals, so 0.125 becomes 0.13 rather than
                 // the banker's 0.12.
                 net = Math.Round(net, 2, MidpointRounding.AwayFromZero);
-                afarate = Math.Round(afarate, 2, MidpointRounding.AwayFromZero);
+                vat = Math.Round(vat, 2, MidpointRounding.AwayFromZero);
 
                 var ele =
                     new XElement("summaryByVatRate",
@@ -102,23 +101,22 @@ namespace navonline.Managers
                                 new XElement("vatRateNetAmountHUF", Math.Round(net * szamla.Arfolyam, 2, MidpointRounding.AwayFromZero))
                             ),
                         new XElement("vatRateVatData",
-                                new XElement("vatRateVatAmount", afarate),
-                                new XElement("vatRateVatAmountHUF", Math.Round(afarate * szamla.Arfolyam, 2, MidpointRounding.AwayFromZero))
+                                new XElement("vatRateVatAmount", vat),
+                                new XElement("vatRateVatAmountHUF", Math.Round(vat * szamla.Arfolyam, 2, MidpointRounding.AwayFromZero))
                             )
                 );
 
                 elements.Add(ele);
-                afaOssz += afarate;
-                // Despite its name this accumulates net amounts; the gross total is formed below
-                // as net plus VAT.
-                bruttoOssz += net;
+                afaOssz += vat;
+                // The gross total is formed below as net plus VAT.
+                nettoOssz += net;
             }
 
             // Invoice totals are sums of already rounded group values, and the forint totals are
             // converted again from those sums, so they can differ slightly from the sum of the
             // per-group forint values.
-            elements.Add(new XElement("invoiceNetAmount", bruttoOssz));
-            elements.Add(new XElement("invoiceNetAmountHUF", Math.Round(bruttoOssz * szamla.Arfolyam, 2, MidpointRounding.AwayFromZero)));
+            elements.Add(new XElement("invoiceNetAmount", nettoOssz));
+            elements.Add(new XElement("invoiceNetAmountHUF", Math.Round(nettoOssz * szamla.Arfolyam, 2, MidpointRounding.AwayFromZero)));
 
             elements.Add(new XElement("invoiceVatAmount", afaOssz));
             elements.Add(new XElement("invoiceVatAmountHUF", Math.Round(afaOssz * szamla.Arfolyam, 2, MidpointRounding.AwayFromZero)));
@@ -126,8 +124,8 @@ namespace navonline.Managers
             return new XElement("invoiceSummary",
                     new XElement("summaryNormal", elements.ToArray()),
                     new XElement("summaryGrossData",
-                            new XElement("invoiceGrossAmount", bruttoOssz + afaOssz),
-                            new XElement("invoiceGrossAmountHUF", Math.Round((bruttoOssz + afaOssz) * szamla.Arfolyam, 2, MidpointRounding.AwayFromZero))
+                            new XElement("invoiceGrossAmount", nettoOssz + afaOssz),
+                            new XElement("invoiceGrossAmountHUF", Math.Round((nettoOssz + afaOssz) * szamla.Arfolyam, 2, MidpointRounding.AwayFromZero))
                         )
             );
         }
@@ -177,7 +175,7 @@ namespace navonline.Managers
                 } 
 
                 decimal net = Math.Round(tetel.Egysegar * tetel.Mennyiseg, 2, MidpointRounding.AwayFromZero);
-                decimal afarate = Math.Round(tetel.Egysegar * tetel.Mennyiseg * tetel.Afa / 100, 2, MidpointRounding.AwayFromZero);
+                decimal vat = Math.Round(tetel.Egysegar * tetel.Mennyiseg * tetel.Afa / 100, 2, MidpointRounding.AwayFromZero);
                 // Gross goes through double, so it is computed independently of net and VAT and
                 // can differ from their rounded sum by a cent.
                 decimal gross = Math.Round(tetel.Egysegar * tetel.Mennyiseg * (decimal)(1d + tetel.Afa / 100d), 2, MidpointRounding.AwayFromZero);
@@ -199,8 +197,8 @@ namespace navonline.Managers
                             ),
                             createLineVatRate(tetel, szamla.NullasAfaIndoklas),
                             new XElement("lineVatData",
-                                new XElement("lineVatAmount", afarate),
-                                new XElement("lineVatAmountHUF", Math.Round(afarate * szamla.Arfolyam, 2, MidpointRounding.AwayFromZero))
+                                new XElement("lineVatAmount", vat),
+                                new XElement("lineVatAmountHUF", Math.Round(vat * szamla.Arfolyam, 2, MidpointRounding.AwayFromZero))
                             ),
                             new XElement("lineGrossAmountData",
                                 new XElement("lineGrossAmountNormal", gross),
@@ -291,10 +289,10 @@ namespace navonline.Managers
         }
 
         /// <summary>
-        /// Outputs the operation wrapper and, through crc32, a SHA3-256 of the operation name
-        /// joined to the Base64 payload, not a CRC.
+        /// Outputs the operation wrapper and, through invoiceHash, a SHA3-512 of the operation name
+        /// joined to the Base64 payload.
         /// </summary>
-        public static XElement createInvoiceXML(navSzamla szamla, out string crc32)
+        public static XElement createInvoiceXML(navSzamla szamla, out string invoiceHash)
         {
             XDocument invoice = createInvoiceElement(szamla);
 
@@ -327,7 +325,7 @@ namespace navonline.Managers
 
             // The hash input must match the payload that is sent byte for byte, so any change to
             // the document after this point would invalidate it.
-            crc32 = SHA3Util.calcsha3_256(invoiceOperation + invoiceDataBase64);
+            invoiceHash = SHA3Util.calcsha3_512(invoiceOperation + invoiceDataBase64);
 
             return new XElement("invoiceOperations",
                             new XElement("compressedContent", false),
@@ -344,7 +342,7 @@ namespace navonline.Managers
         /// </summary>
         public static XDocument createInvoiceElement(navSzamla szamla)
         {
-            XDocument invoice = new XDocument(
+            return new XDocument(
                 new XElement(NavMainManager.nsData + "InvoiceData",
                              new XAttribute(XNamespace.Xmlns + "base", NavMainManager.nsBase),
                             new XElement("invoiceNumber", szamla.Szamlaszam.Trim()),
@@ -364,7 +362,6 @@ namespace navonline.Managers
                             )
                 )
             );
-            return invoice;
         }
 
         private static XElement createPreviousMarker(navSzamla szamla)
