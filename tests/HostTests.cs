@@ -5,7 +5,7 @@ using Xunit;
 
 namespace tests
 {
-    /// <summary>Needs both stand-ins (stubs/start.sh): the host's jobs through VFPMainManager.</summary>
+    /// <summary>Needs both stand-ins (stubs/start.sh): the host's calls through VFPMainManager.</summary>
     public class HostTests
     {
         [Fact]

@@ -66,14 +66,14 @@ namespace vfponlineszamla
         /// Takes the first eight characters as the tax number to query, so a longer input such as
         /// "12345678-2-42" is sent as "12345678"; inputs of eight or fewer pass unchanged.
         /// </summary>
-        public QueryTaxpayerResponse GetTaxpayerInfo(string szamlaszam)
+        public QueryTaxpayerResponse GetTaxpayerInfo(string adoszam)
         {
 
-            if (szamlaszam.Length > 8)
+            if (adoszam.Length > 8)
             {
-                szamlaszam = szamlaszam.Substring(0, 8);
+                adoszam = adoszam.Substring(0, 8);
             }
-            return navonline.syrorel.Managers.NavSyrorelManager.QueryTaxPayer(szamlaszam);
+            return navonline.syrorel.Managers.NavSyrorelManager.QueryTaxPayer(adoszam);
 
         }
 

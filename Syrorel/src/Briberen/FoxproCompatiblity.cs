@@ -32,14 +32,14 @@ namespace Briberen
 			string fPath = Directory.GetCurrentDirectory() + "\\szamlamester.ini";
 			if (File.Exists(fPath))
 			{
-				string eger = File.ReadAllText(fPath);
-				int i = eger.IndexOf("connectionstring");
+				string iniText = File.ReadAllText(fPath);
+				int i = iniText.IndexOf("connectionstring");
 				if (i >= 0)
 				{
 					// Skips the 16 characters of "connectionstring" plus one separator, then
 					// strips quotes and line breaks, so the key must be the last entry in the ini
 					// file.
-					val = eger.Substring(i + 17).Replace("\"", "").Replace("\n", "").Replace("\r", "");
+					val = iniText.Substring(i + 17).Replace("\"", "").Replace("\n", "").Replace("\r", "");
 				}
 			}
 			else

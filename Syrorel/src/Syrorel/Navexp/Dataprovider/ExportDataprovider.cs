@@ -28,8 +28,7 @@ namespace Syrorel.Navexp.Dataprovider
                 var tetelek = db.sp_navexport_biztet(filter.DateFilterActiv, filter.StartDate, filter.EndDate, filter.StartSzlaSzam, filter.EndSzlaSzam).ToList();
                 tetelek.ForEach(x =>retTet.Add(new bizonylat_tetel(x.code,x.megnevezes,x.bizfej.Value,x.mennyiseg.Value,x.egysegar.Value,x.megyseg,x.afa.Value,0,0,0)));
                 
-                ExportViewModel returnModel = new ExportViewModel(filter.StartDate, filter.EndDate, filter.StartSzlaSzam, filter.EndSzlaSzam, retLista, retTet);
-                return returnModel;
+                return new ExportViewModel(filter.StartDate, filter.EndDate, filter.StartSzlaSzam, filter.EndSzlaSzam, retLista, retTet);
             }
         }
 

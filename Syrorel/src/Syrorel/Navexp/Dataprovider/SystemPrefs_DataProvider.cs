@@ -52,8 +52,8 @@ namespace Syrorel.Navexp.Dataprovider
             kibocsato.cim_szint = all.FirstOrDefault(p => p.code == PREF_NAV_SZINT).ertek;
 
             // DEVIZANEM is optional and falls back to an empty string.
-            var xx = all.FirstOrDefault(p => p.code == "DEVIZANEM");
-            kibocsato.penznem = xx != null ? xx.ertek : "";
+            var devizanem = all.FirstOrDefault(p => p.code == "DEVIZANEM");
+            kibocsato.penznem = devizanem != null ? devizanem.ertek : "";
 
             return kibocsato;
 

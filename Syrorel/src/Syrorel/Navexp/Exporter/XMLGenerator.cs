@@ -142,9 +142,9 @@ namespace Syrorel.Navexp.Exporter
 
             if (!string.IsNullOrWhiteSpace(bizfej.kerulet))
             {
-                XmlElement kerule = doc.CreateElement("kerulet");
-                kerule.InnerText = bizfej.kerulet?.Trim();
-                cimNode.AppendChild(kerule);
+                XmlElement kerulet = doc.CreateElement("kerulet");
+                kerulet.InnerText = bizfej.kerulet?.Trim();
+                cimNode.AppendChild(kerulet);
             }
 
             XmlElement k_neve = doc.CreateElement("kozterulet_neve");
@@ -377,13 +377,13 @@ namespace Syrorel.Navexp.Exporter
             ftdatum.InnerText = szla.Bizfej.fizhat.ToXML();
             NemKotelezo.AppendChild(ftdatum);
 
-            XmlElement felsorolas = doc.CreateElement("penznem");
+            XmlElement penznem = doc.CreateElement("penznem");
             // The currency element appears only when a currency is set; a null currency would
             // throw here.
             if (evm.KibocsatoInfo.penznem.Length > 0)
             {
-                felsorolas.InnerText = evm.KibocsatoInfo.penznem.Trim();
-                NemKotelezo.AppendChild(felsorolas);
+                penznem.InnerText = evm.KibocsatoInfo.penznem.Trim();
+                NemKotelezo.AppendChild(penznem);
             }
 
             return NemKotelezo;
